@@ -77,6 +77,7 @@ namespace BusLayer
                     return;
                 _Admin = Convert.ToBoolean(dt.Rows[0]["Admin"]);
                 _MenuId = Convert.ToInt32(dt.Rows[0]["MenuId"]);
+                _MenuAd = dt.Rows[0]["MenuAd"].ToString();
                 _IcerikTip = dt.Rows[0]["IcerikTip"].ToString();
                 _Url = dt.Rows[0]["Url"].ToString();
             }
