@@ -2,7 +2,6 @@
 // DbConnector calls, handing the work on to SQLite (Microsoft.Data.Sqlite). The "Data Source"
 // of the connection string names the SQLite file; the Jet SQL that SQLite reads otherwise is
 // rewritten: SELECT TOP n ... to SELECT ... LIMIT n, + outside quoted text to ||, COUNTER to INTEGER.
-using System.Data;
 using System.Data.Common;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;

@@ -3,7 +3,6 @@ using System.Configuration;
 using System.Data;
 using System.Data.Common;
 using System.IO;
-using BusLayer;
 using Xunit;
 
 namespace BusLayer.Tests
