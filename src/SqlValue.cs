@@ -25,5 +25,13 @@ namespace BusLayer
                 return number.ToString(CultureInfo.InvariantCulture);
             return "NULL";
         }
+
+        /// <summary>
+        /// Returns the date as text for a query, written the same in every culture
+        /// </summary>
+        public static string Date(DateTime value)
+        {
+            return value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+        }
     }
 }

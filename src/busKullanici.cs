@@ -153,7 +153,7 @@ namespace BusLayer
                 query += "" + _Admin + ",";
                 query += "'" + SqlValue.Text(_Dernekler) + "',";
                 query += "'" + SqlValue.Text(_Email) + "',";
-                query += "'" + _KayitTarih + "',";
+                query += "'" + SqlValue.Date(_KayitTarih) + "',";
                 query += "'" + SqlValue.Text(_KullaniciAd) + "',";
                 query += "'" + SqlValue.Text(_Sifre) + "',";
                 query += "'" + SqlValue.Text(_Soyad) + "',";
@@ -187,7 +187,7 @@ namespace BusLayer
             {
                 DbConnector dbc = new DbConnector();
                 string query = "UPDATE Kullanici SET Ad='" + SqlValue.Text(_Ad) + "',Admin=" + _Admin + ",Dernekler='" + SqlValue.Text(_Dernekler) + "',Email='";
-                query += SqlValue.Text(_Email) + "',KayitTarih='" + _KayitTarih + "',KullaniciAd='" + SqlValue.Text(_KullaniciAd) + "',";
+                query += SqlValue.Text(_Email) + "',KayitTarih='" + SqlValue.Date(_KayitTarih) + "',KullaniciAd='" + SqlValue.Text(_KullaniciAd) + "',";
                 query += "Sifre='" + SqlValue.Text(_Sifre) + "',Soyad='" + SqlValue.Text(_Soyad) + "',Ilce='" + SqlValue.Text(_Ilce) + "',TelNo='" + SqlValue.Text(_TelNo) + "',Meslek='" + SqlValue.Text(_Meslek) + "' WHERE KullaniciId=" + SqlValue.Number(id);
                 dbc.ExecuteNonQuery(query);
             }

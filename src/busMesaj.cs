@@ -92,7 +92,7 @@ namespace BusLayer
                 string query = "INSERT INTO Mesaj(KullaniciId,Mesaj,Tarih) VALUES(";
                 query += "" + _KullaniciId + ",";
                 query += "'" + SqlValue.Text(_Mesaj) + "',";
-                query += "'" + _Tarih.ToString("yyyy-MM-dd HH:mm:ss") + "')";
+                query += "'" + SqlValue.Date(_Tarih) + "')";
                 dbc.ExecuteNonQuery(query);
             }
             catch (Exception ex)
@@ -108,7 +108,7 @@ namespace BusLayer
                 DbConnector dbc = new DbConnector();
                 string query = "UPDATE Mesaj SET KullaniciId = " + _KullaniciId + ",";
                 query += "Mesaj='" + SqlValue.Text(_Mesaj) + "',";
-                query += "Tarih='" + _Tarih.ToString("yyyy-MM-dd HH:mm:ss") + "' WHERE MesajId=" + SqlValue.Number(id);
+                query += "Tarih='" + SqlValue.Date(_Tarih) + "' WHERE MesajId=" + SqlValue.Number(id);
                 dbc.ExecuteNonQuery(query);
             }
             catch (Exception ex)

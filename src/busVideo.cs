@@ -105,7 +105,7 @@ namespace BusLayer
                 query += "'" + SqlValue.Text(_VideoAd) + "',";
                 query += "'" + SqlValue.Text(_Tag) + "',";
                 query += "'" + SqlValue.Text(_Dosya) + "',";
-                query += "'" + _Tarih + "',";
+                query += "'" + SqlValue.Date(_Tarih) + "',";
                 query += "" + _Sira + ")";
                 dbc.ExecuteNonQuery(query);
             }
@@ -123,7 +123,7 @@ namespace BusLayer
                 string query = "UPDATE Video SET VideoAd = '" + SqlValue.Text(_VideoAd) + "',";
                 query += "Tag='" + SqlValue.Text(_Tag) + "',";
                 query += "Dosya='" + SqlValue.Text(_Dosya) + "',";
-                query += "Tarih='" + _Tarih.ToString() + "',";
+                query += "Tarih='" + SqlValue.Date(_Tarih) + "',";
                 query += "Sira=" + _Sira + " WHERE VideoId=" + SqlValue.Number(id);
                 dbc.ExecuteNonQuery(query);
             }

@@ -3,6 +3,7 @@
 // of the connection string names the SQLite file; the Jet SQL that SQLite reads otherwise is
 // rewritten: SELECT TOP n ... to SELECT ... LIMIT n, + outside quoted text to ||, COUNTER to INTEGER.
 using System.Data.Common;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 
@@ -80,7 +81,16 @@ namespace System.Data.OleDb
             try
             {
                 using (SqliteDataReader reader = _SelectCommand.ExecuteReader())
+                {
+                    //Access hands a Date/Time column back as DateTime; SQLite holds the text it was given,
+                    //which the table turns into a DateTime in the invariant culture, not the caller's
+                    CultureInfo locale = dataTable.Locale;
+                    for (int i = 0; i < reader.FieldCount; i++)
+                        dataTable.Columns.Add(reader.GetName(i), reader.GetDataTypeName(i) == "DATETIME" ? typeof(DateTime) : reader.GetFieldType(i));
+                    dataTable.Locale = CultureInfo.InvariantCulture;
                     dataTable.Load(reader);
+                    dataTable.Locale = locale;
+                }
             }
             finally
             {

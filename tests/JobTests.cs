@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.IO;
 using Xunit;
 
@@ -36,6 +37,14 @@ namespace BusLayer.Tests
             k.InsertKullanici();
             Assert.False(k.HasErrors, k.ErrorMessage);
             return k;
+        }
+
+        //a server in the Thai culture writes dates day-first and in Buddhist years; the test reads them back in the invariant culture
+        private static void InThaiCulture(Action action)
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+            action();
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         }
 
         private static string Id(DataTable dt, int row)
@@ -99,7 +108,7 @@ namespace BusLayer.Tests
         [Fact]
         public void Kullanici()
         {
-            AddKullanici("ali", "Kaya");
+            InThaiCulture(() => AddKullanici("ali", "Kaya"));
             DataTable dt = new busKullanici().GetKullanici();
             Assert.Single(dt.Rows);
 
@@ -110,10 +119,11 @@ namespace BusLayer.Tests
             Assert.Equal(new DateTime(2026, 12, 1, 10, 30, 0), loaded.KayitTarih);
             loaded.Admin = false;
             loaded.Meslek = "öğretmen";
-            loaded.UpdateKullanici(Id(dt, 0));
+            InThaiCulture(() => loaded.UpdateKullanici(Id(dt, 0)));
             loaded = new busKullanici();
             loaded.GetKullaniciById(Id(dt, 0));
             Assert.False(loaded.Admin);
+            Assert.Equal(new DateTime(2026, 12, 1, 10, 30, 0), loaded.KayitTarih);
             Assert.Equal("öğretmen", loaded.Meslek);
 
             new busKullanici().DeleteKullanici(Id(dt, 0));
@@ -177,7 +187,7 @@ namespace BusLayer.Tests
                 m.KullaniciId = Convert.ToInt32(kullaniciId);
                 m.Mesaj = "mesaj " + gun;
                 m.Tarih = new DateTime(2026, 12, gun, 9, 0, 0);
-                m.InsertMesaj();
+                InThaiCulture(m.InsertMesaj);
             }
             DataTable dt = new busMesaj().GetMesaj();
             Assert.Equal(new object[] { "mesaj 3", "mesaj 2", "mesaj 1" }, new object[] { dt.Rows[0]["Mesaj"], dt.Rows[1]["Mesaj"], dt.Rows[2]["Mesaj"] });
@@ -190,7 +200,7 @@ namespace BusLayer.Tests
             loaded.GetMesajById(Id(dt, 0));
             Assert.Equal(new DateTime(2026, 12, 3, 9, 0, 0), loaded.Tarih);
             loaded.Tarih = new DateTime(2026, 11, 30);
-            loaded.UpdateMesaj(Id(dt, 0));
+            InThaiCulture(() => loaded.UpdateMesaj(Id(dt, 0)));
             Assert.Equal("mesaj 3", new busMesaj().GetMesaj().Rows[2]["Mesaj"]);
 
             new busMesaj().DeleteMesaj(Id(dt, 0));
@@ -230,7 +240,7 @@ namespace BusLayer.Tests
                 v.VideoAd = "video " + sira;
                 v.Tarih = new DateTime(2026, 12, sira);
                 v.Sira = sira;
-                v.InsertVideo();
+                InThaiCulture(v.InsertVideo);
             }
             DataTable dt = new busVideo().GetVideo();
             Assert.Equal(new object[] { "video 1", "video 2" }, new object[] { dt.Rows[0]["VideoAd"], dt.Rows[1]["VideoAd"] });
@@ -239,8 +249,9 @@ namespace BusLayer.Tests
             loaded.GetVideoById(Id(dt, 1));
             Assert.Equal(new DateTime(2026, 12, 2), loaded.Tarih);
             loaded.Sira = 0;
-            loaded.UpdateVideo(Id(dt, 1));
+            InThaiCulture(() => loaded.UpdateVideo(Id(dt, 1)));
             Assert.Equal("video 2", new busVideo().GetVideo().Rows[0]["VideoAd"]);
+            Assert.Equal(new DateTime(2026, 12, 2), new busVideo().GetVideo().Rows[0]["Tarih"]);
 
             new busVideo().DeleteVideo(Id(dt, 1));
             Assert.Single(new busVideo().GetVideo().Rows);
