@@ -250,8 +250,8 @@ namespace BusLayer.Tests
             Assert.Equal(new DateTime(2026, 12, 2), loaded.Tarih);
             loaded.Sira = 0;
             InThaiCulture(() => loaded.UpdateVideo(Id(dt, 1)));
-            Assert.Equal("video 2", new busVideo().GetVideo().Rows[0]["VideoAd"]);
-            Assert.Equal(new DateTime(2026, 12, 2), new busVideo().GetVideo().Rows[0]["Tarih"]);
+            DataRow first = new busVideo().GetVideo().Rows[0];
+            Assert.Equal(new object[] { "video 2", new DateTime(2026, 12, 2) }, new object[] { first["VideoAd"], first["Tarih"] });
 
             new busVideo().DeleteVideo(Id(dt, 1));
             Assert.Single(new busVideo().GetVideo().Rows);
