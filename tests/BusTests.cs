@@ -8,12 +8,12 @@ using Xunit;
 
 namespace BusLayer.Tests
 {
-    public class JobTests
+    public class BusTests
     {
         private readonly string _DbFile;
 
         //each test starts on a fresh database made from the schema, as the example makes it
-        public JobTests()
+        public BusTests()
         {
             DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
             builder.ConnectionString = ConfigurationManager.ConnectionStrings["Veritabani"].ConnectionString;
